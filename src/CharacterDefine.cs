@@ -1,0 +1,74 @@
+using System;
+
+[Serializable]
+public class CornerVariables
+{
+    /// <summary>
+    /// NonSerialized fields keep their code defaults and are reset whenever GameInit creates a new
+    /// instance.
+    /// </summary>
+    [NonSerialized]
+    public bool IsEnterCorner;
+
+    [NonSerialized]
+    public bool IsEndCorner;
+
+    [NonSerialized]
+    public int CornerIndex;
+
+    [NonSerialized]
+    public UnityEngine.Vector3 CornerForward = UnityEngine.Vector3.zero;
+
+    [NonSerialized]
+    public UnityEngine.Vector3 CornerToOther = UnityEngine.Vector3.zero;
+
+    [NonSerialized]
+    public UnityEngine.Vector3 NewCornerMoveDirection = UnityEngine.Vector3.zero;
+
+    /// <summary>
+    /// Only SmoothSpeed is serialized and shown in the Inspector; the rest is runtime corner state.
+    /// </summary>
+    public float SmoothSpeed = 3;
+}
+
+public class TurnVar
+{
+    public bool IsEnterReadyTurn;
+
+    public bool IsEnterTurn;
+
+    public PlayerTurnState CurrentTrunState = PlayerTurnState.None;
+}
+
+[Serializable]
+public class AccelerVar
+{
+    [NonSerialized]
+    public float LastAccelerMeters = -50;
+
+    [NonSerialized]
+    public float AccelerMeters = 5;
+
+    /// <summary>
+    /// Speed multiplier while boosting; CurrentAccelerRate stays at 1 when no boost is running.
+    /// </summary>
+    public float AccelerRate = 1.5f;
+
+    [NonSerialized]
+    public float CurrentAccelerRate = 1;
+}
+
+[Serializable]
+public class SlowVar
+{
+    [NonSerialized]
+    public float LastSlowTime = -50;
+
+    [NonSerialized]
+    public float SlowTimeOut = 5;
+
+    /// <summary>
+    /// A rate of 0.5 halves speed while a slowdown lasts.
+    /// </summary>
+    public float SlowRate = 0.5f;
+}
