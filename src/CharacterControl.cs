@@ -237,6 +237,7 @@ public class CharacterControl : MonoBehaviour
                     PlayerInput();
                 }
                 CurrentMeters += m_GameManager.PlayerVarManager.MoveSpeed * Time.deltaTime;
+                CurrentScores += m_GameManager.PlayerVarManager.MoveSpeed * Time.deltaTime * m_GameManager.PlayerVarManager.ScoreAddRate;
                 if (this.CurrentMeters < 1000f)
                 {
                     // The int cast plus the m_ShowMileageMeters guard fire the 500 m banner once,
@@ -267,6 +268,8 @@ public class CharacterControl : MonoBehaviour
                 }
                 m_GameManager.GUIManager.ShowGameScore((int)CurrentScores);
                 ApplyProtection();
+                ApplyAccelerSpeed();
+                ApplySlowSpeed();
                 ApplyCoinEffect();
                 ApplyMagnet();
                 //旋转面向的方向

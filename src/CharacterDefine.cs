@@ -72,3 +72,54 @@ public class SlowVar
     /// </summary>
     public float SlowRate = 0.5f;
 }
+
+/// <summary>
+/// The run variables on GameManager.PlayerVarManager: speeds, attack and score rates, the effect
+/// variables (GameInit renews them each run) and the clips CharacterControl plays.
+/// </summary>
+[Serializable]
+public class PlayerVar
+{
+    public float MoveSpeed = 14;
+
+    public float HorizontalSpeed = 15;
+
+    public float LastAttackTime = -50;
+
+    public float AttackTimeOut = 2;
+
+    /// <summary>
+    /// Score gained per metre run.
+    /// </summary>
+    public float ScoreAddRate = 10;
+
+    public JumpGlideVar JumpGlideVar = new JumpGlideVar();
+
+    public CornerVariables CornerVariable = new CornerVariables();
+
+    public AccelerVar AccelerVar = new AccelerVar();
+
+    public SlowVar SlowVar = new SlowVar();
+
+    public MagnetVar MagnetVar = new MagnetVar();
+
+    public ProtectVar ProtectVar = new ProtectVar();
+
+    public TurnVar TurnVar = new TurnVar();
+
+    public UnityEngine.AnimationClip GlideAnimation;
+
+    public UnityEngine.AnimationClip BoyRunAnimation;
+
+    public UnityEngine.AnimationClip GirlRunAnimation;
+
+    public UnityEngine.AnimationClip FallDeadAnimation;
+
+    public UnityEngine.AnimationClip StandDeadAnimation;
+
+    public UnityEngine.AnimationClip LongGunRunAnimation;
+
+    public UnityEngine.AnimationClip ShortGunRunAnimation;
+
+    public UnityEngine.AnimationClip JumpPoseAnimation;
+}

@@ -189,10 +189,12 @@ public class GameGUIManager : MonoBehaviour
 	
 	public void ShowGameScore(float score)
 	{
+		m_GameManager.GamePlayingShowGUI.ScoreLabel.text = ((int)score).ToString();
 	}
 	
 	public void ShowGameGold( float gold)
 	{
+		m_GameManager.GamePlayingShowGUI.GoldLabel.text = ((int)gold).ToString();
 	}
 	
 	private void BackToMainMenu()

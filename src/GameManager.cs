@@ -158,6 +158,8 @@ public class GameManager : MonoBehaviour {
 	{
 		if(Player!=null)
 		{
+			// The carried gun hangs under the player; taken out first, it outlives the player for the next run.
+			CurrentInstanceWeapon.transform.parent=null;
 			Destroy(Player);
 			Player=null;
 		}
@@ -307,11 +309,13 @@ public class GameManager : MonoBehaviour {
 	}
 	void ResumeTimeUp()
 	{
+		IsPaused=false;
 		Player.SetActiveRecursively(true);
 	}
 	//帮助
 	void ShowHowToPlay()
 	{ 
+		GlobalVariables.IsPauseToHowToPlay=IsPaused;
 		GUIManager.ShowHowToPlay();
 	}
 	void HowToPlayBack()
@@ -871,6 +875,14 @@ public class Weapon{
 	public float[]Time;
 	public int[] Price;
 	public int[] DefaultValue;
+}
+
+/// <summary>
+/// 角色信息 PlayerName 角色名称 PlayerPrice 角色价格
+/// </summary>
+public class PlayerInfo{
+	public string PlayerName;
+	public int PlayerPrice;
 }
 
 public class WeaponConfig

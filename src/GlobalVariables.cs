@@ -10,7 +10,7 @@ public enum RoadDirection{Forward,Left,Right,LeftAndRight,None}//地板方向
 
 public enum PlayerTurnState{None = 1,Left,Right}//角色的转向状态
 
-public enum DeadType{DeapFall = 0,HitHall,BarrierHit,HitZombie,WaterFall}//死亡类型
+public enum DeadType{DeapFall = 0,HitHall,BarrierHit,HitZombie,WaterFall,Nothing}//死亡类型
 
 public enum BarrierDirectTypes{Jump,Glide,Wave,TurnLeft,TurnRight}//障碍物的消除方式
 public enum BarrierNames{Fence,FireChicken,Furnace,Hammer,Magma,Pillars,Sickle,Spiked}//障碍物的名称
@@ -63,6 +63,16 @@ public class GlobalVariables
 	
 	public static string EveryKindWeaponProperty = "PlayerWeapon";//每种武器属性
 	public static int PlayerGunWeapon = 1;//当前使用的枪支id
+	
+	public static string BGAudioVolume = "BGAudioVolume";//背景音乐音量
+	public static string EffectAudioVolume = "EffectAudioVolume";//音效音量
+	public static string Sensitivity = "Sensitivity";//灵敏度
+	public static string PlayerLastDistance = "PlayerLastDistance";//本次路程
+	public static string PlayerLastCoins = "PlayerLastCoins";//本次金币
+	public static string PlayerBestCoins = "PlayerBestCoins";//历史最佳金币
+	
+	public static float SensitivityValue = 1;//当前灵敏度
+	public static bool IsPauseToHowToPlay;//从暂停界面进入帮助
 	
 	public static ShowShopType GameShowShopType;
 	

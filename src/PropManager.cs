@@ -130,13 +130,11 @@ public class PropManager : MonoBehaviour {
 			level = 1;
 		}
 
-		//设置新等级
-		PlayerPrefsX.SetIntArray(PropKey[propID], new int[]{level});
-
-
 		// For a first purchase isEnoughMoney is set regardless of coins, so this combined test is
-		// the only balance check.
+		// the only balance check; the new level is saved only once paid.
 		if(isEnoughMoney && playerCoin >= price) {
+			//设置新等级
+			PlayerPrefsX.SetIntArray(PropKey[propID], new int[]{level});
 			playerCoin -= price;
 			m_GameManager.SetPlayerTotalCoin(playerCoin);
 			m_GUIManager.CoinTextShow(playerCoin);
