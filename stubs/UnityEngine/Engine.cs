@@ -268,10 +268,6 @@ namespace UnityEngine
 				if (value != null && ps.Length == 1 && Convertible(value, ps[0].ParameterType)) return m;
 				if (ps.Length == 0 && best == null) best = m;
 			}
-			if (best == null && value == null)
-			{
-				foreach (MethodInfo m in found) return m;
-			}
 			return best;
 		}
 
@@ -311,7 +307,7 @@ namespace UnityEngine
 		{
 			string trace = e.StackTrace ?? "";
 			string[] lines = trace.Split('\n');
-			Print("[exception] " + e.GetType().Name + ": " + e.Message + (lines.Length > 0 ? " " + lines[0].Trim() : ""));
+			Print("[exception] " + e.GetType().Name + ": " + e.Message + (lines.Length > 0 ? " " + lines[0].Trim() : "")); if (Environment.GetEnvironmentVariable("ENGINE_TRACE") != null) Print(e.ToString());
 		}
 
 		// ---------- finding ----------
