@@ -476,9 +476,9 @@ public class CharacterControl : MonoBehaviour
         else
         {
             m_GameManager.PlayerVarManager.AccelerVar.CurrentAccelerRate = 1;
-            // Cubes are switched off only when no protection window in meters is active, so a
-            // running protect effect keeps them lit.
-            if(!IsInMeters(m_GameManager.PlayerVarManager.ProtectVar.LastProtectMeters, m_GameManager.PlayerVarManager.ProtectVar.ProtectMeters))
+            // Cubes are switched off only when no protection is running, so a running protect
+            // effect keeps them lit.
+            if(m_ProtectedTime <= 0)
             {
                 m_FlickerManager.SetCubesEnable(false);
             }
@@ -553,11 +553,13 @@ public class CharacterControl : MonoBehaviour
         }
         else
         {
-            // Original materials are restored only on the first frame after protection ends. The
-            // blink coroutine stops on its own because the state is no longer 2.
+            // Original materials are restored and the protection icon hidden only on the first
+            // frame after protection ends. The blink coroutine stops on its own because the state
+            // is no longer 2.
             if (PlayerEffectVar.WutiBlinkState != 0)
             {
                 PlayerEffectVar.WutiBlinkState = 0;
+                m_GameManager.SetCurrentPropType(PropType.保护罩, false);
                 PlayerEffectVar.MainRender.material = PlayerEffectVar.OldMaterial;
                 if (PlayerEffectVar.HairMesh != null)
                 {
