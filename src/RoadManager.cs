@@ -102,6 +102,10 @@ public class RoadManager : MonoBehaviour {
 				LeftAndRightRoadList = new List<RoadSetting>();
 			}
 		} 
+		// While both branches of a split wait for the player's choice, nothing is appended.
+		if (!deleteRoad && LeftAndRightRoadList.Count >= 2) {
+			return;
+		}
 		int oCount = RoadObjectList.Count;
 		// The last piece's exit direction decides where the next piece attaches; a split adds a
 		// left branch and then a right branch.
