@@ -201,6 +201,7 @@ public class PropManager : MonoBehaviour {
 		if(playerCoin >= 250) {
 			playerCoin -= 250;
 			m_GameManager.SetPlayerTotalCoin(playerCoin);
+			CoinText.text = playerCoin.ToString();
 			m_MysteryBox.ShowMysteryBox();
 		}else{
 			StartCoroutine(m_GUIManager.ShowNotEnoughCoinTips(true));

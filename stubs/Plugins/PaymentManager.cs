@@ -8,6 +8,14 @@ public class PaymentManager : MonoBehaviour
 
 	void BuyManPlayer() { NotPaid("BuyManPlayer"); }
 
+	// Requests the scene's gift-pack and activation buttons send here (their grants are BuyGilfOne,
+	// BuyGilfTwo and ActiveGame, which this stand-in never sends).
+	void BuyGiftPackOne() { NotPaid("BuyGiftPackOne"); }
+
+	void BuyGiftPackTwo() { NotPaid("BuyGiftPackTwo"); }
+
+	void BuyActiveGame() { NotPaid("BuyActiveGame"); }
+
 	void NotPaid(string purchase)
 	{
 		Engine.Print("[billing] " + purchase + ": not paid");
