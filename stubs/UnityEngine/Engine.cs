@@ -307,7 +307,7 @@ namespace UnityEngine
 		{
 			string trace = e.StackTrace ?? "";
 			string[] lines = trace.Split('\n');
-			Print("[exception] " + e.GetType().Name + ": " + e.Message + (lines.Length > 0 ? " " + lines[0].Trim() : "")); if (Environment.GetEnvironmentVariable("ENGINE_TRACE") != null) Print(e.ToString());
+			Print("[exception] " + e.GetType().Name + ": " + e.Message + (lines.Length > 0 ? " " + lines[0].Trim() : ""));
 		}
 
 		// ---------- finding ----------
