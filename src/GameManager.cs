@@ -316,7 +316,8 @@ public class GameManager : MonoBehaviour {
 	void ShowHowToPlay()
 	{ 
 		GlobalVariables.IsPauseToHowToPlay=IsPaused;
-		GUIManager.ShowHowToPlay();
+		// The button's message also reaches GameGUIManager.ShowHowToPlay on this object, which opens the screen;
+		// opening it here too would destroy a first copy, whose OnDisable clears the flag just set.
 	}
 	void HowToPlayBack()
 	{ 
