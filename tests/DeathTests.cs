@@ -29,8 +29,8 @@ public class DeathTests : HostTest
 		Assert.Contains("Count: 3", shown);
 		Assert.Equal(700, Gm.GetPlayerTotalCoin());
 		Assert.False(Player.IsAlive());
-		Assert.Contains("Count: 1", Run("wait 2", "show"));
-		Run("wait 1.1");
+		Assert.Contains("Count: 1", Run("wait 2.3", "show"));
+		Run("wait 0.8");
 		Assert.True(Player.IsAlive());
 		float metres = Player.CurrentMeters;
 		Run("wait 1");
@@ -138,5 +138,67 @@ public class DeathTests : HostTest
 		Assert.DoesNotContain("Result_Group", shown);
 		Assert.False(Gm.GameResultPlayerCamera.activeSelf);
 		Assert.True(Gm.Player == null);
+	}
+}
+
+public class PauseTests : HostTest
+{
+	const string Cam = "click \"Main Camera\" ";
+
+	[Fact]
+	public void PauseStopsTimeAndPlayerThenResumeCountsDownAndRunGoesOn()
+	{
+		StartRun();
+		string shown = Run(Cam + "GamePause", "show");
+		Assert.Contains("ShowAd(gamegift)", shown);
+		Assert.Contains("screen: Pause_Group", shown);
+		Assert.Equal(0f, Time.timeScale);
+		Assert.True(Gm.IsPaused);
+		Assert.False(Gm.Player.activeSelf);
+		float metres = Player.CurrentMeters;
+		Run("wait 2");
+		Assert.Equal(metres, Player.CurrentMeters);
+
+		shown = Run(Cam + "GameResume", "show");
+		Assert.Contains("Count: 3", shown);
+		Assert.Equal(1f, Time.timeScale);
+		Assert.Contains("Count: 1", Run("wait 2.3", "show"));
+		Assert.Equal(metres, Player.CurrentMeters);
+		Run("wait 0.8");
+		Assert.False(Gm.IsPaused);
+		Assert.True(Gm.Player.activeSelf);
+		Run("wait 1");
+		Assert.True(Player.CurrentMeters > metres + 10);
+	}
+
+	[Fact]
+	public void HowToPlayFromPauseReturnsToPauseAndFromMenuToMenu()
+	{
+		StartRun();
+		Run(Cam + "GamePause");
+		Assert.Contains("screen: HowToPlay_Group", Run(Cam + "ShowHowToPlay", "show"));
+		Assert.True(GlobalVariables.IsPauseToHowToPlay);
+		string shown = Run(Cam + "HowToPlayBack", "show");
+		Assert.Contains("screen: Pause_Group", shown);
+		Assert.DoesNotContain("gamegift", shown);
+		Assert.True(Gm.IsPaused);
+		Assert.False(GlobalVariables.IsPauseToHowToPlay);
+
+		Run(Cam + "ShowMainMenu");
+		Assert.False(GlobalVariables.IsPauseToHowToPlay);
+		Run(Cam + "ShowHowToPlay");
+		Assert.Contains("screen: Start_Group", Run(Cam + "HowToPlayBack", "show"));
+	}
+
+	[Fact]
+	public void BackgroundingPausesOnlyARunningGame()
+	{
+		Assert.Contains("screen: Start_Group", Run("background", "show"));
+		Assert.False(Gm.IsPaused);
+		StartRun();
+		string shown = Run("background", "show");
+		Assert.Contains("screen: Pause_Group", shown);
+		Assert.Contains("paused", shown);
+		Assert.Equal(0f, Time.timeScale);
 	}
 }
