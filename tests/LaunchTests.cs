@@ -13,3 +13,28 @@ public class LaunchTests : HostTest
 		Assert.Equal("Canbuy", UnityEngine.PlayerPrefs.GetString(Gm.WeaponsKey[0] + "CanBUY"));
 	}
 }
+
+public class SavedLaunchTests : HostTest
+{
+	static readonly string Prefs = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "launch-" + System.Guid.NewGuid().ToString("N") + ".prefs");
+
+	public SavedLaunchTests() : base(Prefs) { }
+
+	[Fact]
+	public void SecondLaunchWithTheSameSaveKeepsTheCoinTotal()
+	{
+		try
+		{
+			Assert.Contains("saved coins: 1000", Run("show"));
+			Gm.SetPlayerTotalCoin(1234);
+			Game = Host.Driver.StartGame(Prefs);
+			string shown = Run("show");
+			Assert.Contains("screen: Start_Group", shown);
+			Assert.Contains("saved coins: 1234", shown);
+		}
+		finally
+		{
+			System.IO.File.Delete(Prefs);
+		}
+	}
+}
