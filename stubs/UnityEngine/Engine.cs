@@ -117,6 +117,7 @@ namespace UnityEngine
 		/// <summary>Runs one frame of the given length.</summary>
 		public static void Frame(float seconds)
 		{
+			DestroyDue();
 			Time.Advance(seconds);
 			MonoBehaviour[] all = s_Behaviours.ToArray();
 			foreach (MonoBehaviour b in all)
@@ -149,6 +150,14 @@ namespace UnityEngine
 			}
 			GUILayout.s_Click = null;
 			ResumeCoroutines(true);
+			DestroyDue();
+			Input.EndFrame();
+		}
+
+		/// <summary>Carries out the destroys whose time has come; a host's input between frames
+		/// belongs to the frame before, so its destroys are carried out before the next one starts.</summary>
+		static void DestroyDue()
+		{
 			for (int i = 0; i < s_Destroys.Count; i++)
 			{
 				if (s_Destroys[i].Value <= Time.time)
@@ -158,7 +167,6 @@ namespace UnityEngine
 					DestroyNow(o);
 				}
 			}
-			Input.EndFrame();
 		}
 
 		// ---------- coroutines ----------
