@@ -244,7 +244,6 @@ namespace UnityEngine
 
 	public static class Gizmos
 	{
-		public static Color color;
 		public static void DrawSphere(Vector3 center, float radius) { }
 	}
 }
