@@ -390,7 +390,7 @@ namespace Host
 		static GameObject Character(string name, CharacterTypes type, PlayerVar pv)
 		{
 			GameObject go = Asset(name, null);
-			go.transform.position = new Vector3(0, 0, -20);
+			go.transform.position = new Vector3(0, 0, 10);
 			go.layer = 14;
 			CharacterController controller = Add<CharacterController>(go);
 			controller.center = new Vector3(0, 1, 0);
@@ -571,7 +571,7 @@ namespace Host
 				cb.BarrierPoints = new Transform[] { Obj("Lane0", spawner.transform, new Vector3(-5, 0, 0)).transform,
 					Obj("Lane1", spawner.transform, Vector3.zero).transform, Obj("Lane2", spawner.transform, new Vector3(5, 0, 0)).transform };
 			}
-			GameObject coins = Obj("CreateCoins", go.transform, new Vector3(0, 0, -10));
+			GameObject coins = Obj("CreateCoins", go.transform, new Vector3(0, 0, -40));
 			Add<CreateCoins>(coins);
 			Add<CoinEateActionReceiver>(coins);
 			GameObject group = Obj("CoinGroup", coins.transform);

@@ -22,7 +22,7 @@ public class HazardTests : HostTest
 	public void SpawnedBarrierShowsItsGuideAndItsFrontKills()
 	{
 		StartRun();
-		Run("wait 14");
+		Run("wait 11.8667");
 		GameObject oilBox = GameObject.Find("Barrier_OilBox(Clone)");
 		Assert.NotNull(oilBox.GetComponent<NewPlayerGuide>());
 		Assert.Equal(0f, oilBox.transform.position.x);
@@ -39,7 +39,7 @@ public class HazardTests : HostTest
 	public void PassedGuideIsMarkedSeenAndNotShownAgain()
 	{
 		StartRun();
-		Run("wait 12", "tilt 0.5", "wait 0.3333", "tilt 0", "wait 1");
+		Run("wait 9.8667", "tilt 0.5", "wait 0.3333", "tilt 0", "wait 1");
 		Assert.True(Gm.GUIManager.Guide_WaveObj.active);
 		Run("wait 2");
 		Assert.True(Player.IsAlive());

@@ -48,9 +48,10 @@ public class RunTests : HostTest
 		StartRun();
 		Player.m_ProtectedTime = 1000;
 		RoadSetting first = Piece("Land_Street_88", 0, 69);
+		RunTo(160);
+		Assert.Equal(2000, first.transform.position.y);
 		RunTo(501);
 		Assert.Equal("500M", Gm.GamePlayingShowGUI.MileageLabel.text);
-		Assert.Equal(2000, first.transform.position.y);
 		Assert.Equal(-1, Player.transform.forward.x, 2);	// left turn tile taken
 		RunTo(760);
 		Assert.Equal(1, Player.transform.forward.z, 2);	// right turn tile taken
@@ -73,7 +74,7 @@ public class RunTests : HostTest
 	{
 		StartRun();
 		Player.m_ProtectedTime = 1000;
-		RunTo(1050);
+		RunTo(1020);
 		float x = Player.transform.position.x;
 		Run("tilt -0.5", "wait 0.4", "tilt 0");
 		Assert.Equal(x + 3, Player.transform.position.x, 0);
@@ -118,10 +119,10 @@ public class RunTests : HostTest
 		Assert.Equal(0, Player.transform.position.y, 1);
 		Assert.True(Player.IsRunningState());
 		Piece("Land_Tunnel_88", 0, 245).GetComponent<Road>().DestroyObjects();
-		RunTo(266);
+		RunTo(236);
 		string glide = Run("swipe down", "wait 1");
 		Assert.Contains("[audio] GlideAudio: Glide", glide);
-		Assert.True(Player.CurrentMeters > 280);
+		Assert.True(Player.CurrentMeters > 250);
 		Assert.True(Player.IsAlive());
 	}
 
@@ -132,7 +133,7 @@ public class RunTests : HostTest
 		Piece("Land_Tunnel_88", 0, 245).GetComponent<Road>().DestroyObjects();
 		RunTo(300);
 		Assert.False(Player.IsAlive());
-		Assert.InRange(Player.CurrentMeters, 270, 276);
+		Assert.InRange(Player.CurrentMeters, 240, 246);
 	}
 
 	[Fact]
@@ -140,7 +141,7 @@ public class RunTests : HostTest
 	{
 		StartRun();
 		Player.m_ProtectedTime = 1000;
-		RunTo(250);
+		RunTo(190);
 		List<float> pitches = new List<float>();
 		for (int i = 0; i < 70; i++)
 		{
