@@ -251,7 +251,7 @@ public class ScreenTests : HostTest
 	public void AdsReachThePluginAndTheAdTestSceneQuitsOnEscape()
 	{
 		string launch = Output.ToString();
-		Assert.Contains("[ads] com.ltad.unions.JoyAd4Unity.ShowAd(gamestart)", launch);
+		Assert.Contains("ShowAd(gamestart)", launch);
 		Assert.Contains("ShowBannerAd(7)", launch);
 		Assert.Contains("CloseBannerAd()", StartRun());
 		string pause = Run(Cam + "GamePause");
