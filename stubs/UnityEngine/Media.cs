@@ -33,9 +33,7 @@ namespace UnityEngine
 		public float time;
 		public float speed = 1f;
 		public WrapMode wrapMode;
-		public string name { get { return m_Clip.name; } }
 		public float length { get { return m_Clip.length; } }
-		public AnimationClip clip { get { return m_Clip; } }
 	}
 
 	public sealed class Animation : Behaviour, IEnumerable
@@ -107,7 +105,6 @@ namespace UnityEngine
 			return true;
 		}
 		public void CrossFade(string name) { if (!IsPlaying(name)) Play(name); }
-		public void Stop() { foreach (AnimationState s in States.Values) { s.m_Enabled = false; s.time = 0; } }
 
 		public IEnumerator GetEnumerator() { return new List<AnimationState>(States.Values).GetEnumerator(); }
 

@@ -19,7 +19,6 @@ namespace UnityEngine
 	public class ControllerColliderHit
 	{
 		public Collider collider;
-		public GameObject gameObject { get { return collider.gameObject; } }
 	}
 
 	public class Collider : Component

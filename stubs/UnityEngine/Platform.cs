@@ -71,11 +71,12 @@ namespace UnityEngine
 	/// <summary>Saved values in memory, written to a file only when the host names one.</summary>
 	public static class PlayerPrefs
 	{
-		static readonly Dictionary<string, object> s_Values = new Dictionary<string, object>();
+		static readonly Dictionary<string, string> s_Values = new Dictionary<string, string>();
 		static string s_File;
 
 		internal static void Reset() { s_Values.Clear(); s_File = null; }
 
+		/// <summary>Reads the saved values from a file of "key TAB value" lines, then keeps it written.</summary>
 		internal static void Open(string path)
 		{
 			s_File = path;
@@ -83,12 +84,7 @@ namespace UnityEngine
 			foreach (string line in File.ReadAllLines(path))
 			{
 				string[] p = line.Split('\t');
-				if (p.Length != 3) continue;
-				string value = Uri.UnescapeDataString(p[2]);
-				string key = Uri.UnescapeDataString(p[1]);
-				if (p[0] == "i") s_Values[key] = int.Parse(value, CultureInfo.InvariantCulture);
-				else if (p[0] == "f") s_Values[key] = float.Parse(value, CultureInfo.InvariantCulture);
-				else s_Values[key] = value;
+				if (p.Length == 2) s_Values[Uri.UnescapeDataString(p[0])] = Uri.UnescapeDataString(p[1]);
 			}
 		}
 
@@ -96,34 +92,16 @@ namespace UnityEngine
 		{
 			if (s_File == null) return;
 			StringBuilder sb = new StringBuilder();
-			foreach (KeyValuePair<string, object> kv in s_Values)
+			foreach (KeyValuePair<string, string> kv in s_Values)
 			{
-				string type = kv.Value is int ? "i" : kv.Value is float ? "f" : "s";
-				string value = Convert.ToString(kv.Value, CultureInfo.InvariantCulture);
-				sb.Append(type).Append('\t').Append(Uri.EscapeDataString(kv.Key)).Append('\t').Append(Uri.EscapeDataString(value)).Append('\n');
+				sb.Append(Uri.EscapeDataString(kv.Key)).Append('\t').Append(Uri.EscapeDataString(kv.Value)).Append('\n');
 			}
 			File.WriteAllText(s_File, sb.ToString());
 		}
 
-		static void Set(string key, object value) { s_Values[key] = value; Save(); }
-		static T Get<T>(string key, T defaultValue)
-		{
-			object v;
-			return s_Values.TryGetValue(key, out v) && v is T ? (T)v : defaultValue;
-		}
-
 		public static bool HasKey(string key) { return s_Values.ContainsKey(key); }
-		public static void DeleteKey(string key) { s_Values.Remove(key); Save(); }
-		public static void DeleteAll() { s_Values.Clear(); Save(); }
-		public static void SetInt(string key, int value) { Set(key, value); }
-		public static void SetFloat(string key, float value) { Set(key, value); }
-		public static void SetString(string key, string value) { Set(key, value); }
-		public static int GetInt(string key) { return Get(key, 0); }
-		public static int GetInt(string key, int defaultValue) { return Get(key, defaultValue); }
-		public static float GetFloat(string key) { return Get(key, 0f); }
-		public static float GetFloat(string key, float defaultValue) { return Get(key, defaultValue); }
-		public static string GetString(string key) { return Get(key, ""); }
-		public static string GetString(string key, string defaultValue) { return Get(key, defaultValue); }
+		public static void SetString(string key, string value) { s_Values[key] = value; Save(); }
+		public static string GetString(string key) { string v; return s_Values.TryGetValue(key, out v) ? v : ""; }
 	}
 
 	public class TextAsset : Object
