@@ -3,7 +3,6 @@
 // the ad plug-in's plain stand-in that prints each call.
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.IO;
 using System.Text;
 
