@@ -41,6 +41,14 @@ namespace Host
 			return box;
 		}
 
+		/// <summary>A child of piece named name with a T on a trigger box.</summary>
+		static T Trigger<T>(GameObject piece, string name, Vector3 center, Vector3 size) where T : Component
+		{
+			GameObject go = Obj(name, piece.transform);
+			Box(go, center, size, true);
+			return Add<T>(go);
+		}
+
 		static UILabel Label(Transform parent, string name, string text)
 		{
 			UILabel label = Add<UILabel>(Obj(name, parent));
@@ -532,24 +540,16 @@ namespace Host
 			road.CanTurnDirection = exit == RoadDirection.Left ? AllowTurnDirection.Left : exit == RoadDirection.Right ? AllowTurnDirection.Right
 				: exit == RoadDirection.LeftAndRight ? AllowTurnDirection.Both : AllowTurnDirection.None;
 			Box(Obj("Floor", go.transform), new Vector3(0, -0.5f, 0), new Vector3(turn ? size : 20, 1, size), false);
-			Box(Obj("DeepFall", go.transform), new Vector3(0, -12, 0), new Vector3(size + 40, 2, size + 40), true);
-			Add<DeepFall>(go.transform.Find("DeepFall").gameObject);
+			Trigger<DeepFall>(go, "DeepFall", new Vector3(0, -12, 0), new Vector3(size + 40, 2, size + 40));
 			road.RelivePointTransform = Obj("RelivePoint", go.transform, new Vector3(0, 0, -half + 5)).transform;
 			road.StartRoadPoints = new Transform[] { Obj("StartPoint0", go.transform, new Vector3(0, 0, -half)).transform, Obj("StartPoint1", go.transform, new Vector3(0, 0, -half + 10)).transform };
-			GameObject enter = Obj("RoadEnter", go.transform);
-			Add<RoadEnter>(enter).RoadMain = road;
-			Box(enter, new Vector3(0, 1, -half + 0.5f), new Vector3(20, 2, 1), true);
-			GameObject handOver = Obj("RoadEnterTurn", go.transform);
-			Add<RoadEnter>(handOver).RoadMain = road;
-			Box(handOver, new Vector3(-0.25f, 1, -half - 39.25f), new Vector3(0.5f, 2, 10.5f), true);
+			Trigger<RoadEnter>(go, "RoadEnter", new Vector3(0, 1, -half + 0.5f), new Vector3(20, 2, 1)).RoadMain = road;
+			Trigger<RoadEnter>(go, "RoadEnterTurn", new Vector3(-0.25f, 1, -half - 39.25f), new Vector3(0.5f, 2, 10.5f)).RoadMain = road;
 			if (turn)
 			{
-				Add<ReadyTurn>(Obj("ReadyTurn", go.transform));
-				Box(go.transform.Find("ReadyTurn").gameObject, new Vector3(0, 1, -half + 10), new Vector3(20, 2, 1), true);
-				Add<Turn>(Obj("Turn", go.transform));
-				Box(go.transform.Find("Turn").gameObject, new Vector3(0, 1, -1), new Vector3(20, 2, 1), true);
-				Add<DisableMove>(Obj("DisableMove", go.transform));
-				Box(go.transform.Find("DisableMove").gameObject, new Vector3(0, 1, 0), new Vector3(size, 2, 20), true);
+				Trigger<ReadyTurn>(go, "ReadyTurn", new Vector3(0, 1, -half + 10), new Vector3(20, 2, 1));
+				Trigger<Turn>(go, "Turn", new Vector3(0, 1, -1), new Vector3(20, 2, 1));
+				Trigger<DisableMove>(go, "DisableMove", new Vector3(0, 1, 0), new Vector3(size, 2, 20));
 				return;
 			}
 			if (prefix == null) return;

@@ -23,8 +23,8 @@ namespace UnityEngine
 		public static TextWriter Output = Console.Out;
 		/// <summary>Set by Application.Quit.</summary>
 		public static bool QuitRequested;
-		/// <summary>Folder holding Resources/ text files; the assemblies' folder by default.</summary>
-		public static string ResourcesRoot = AppContext.BaseDirectory;
+		/// <summary>Folder holding Resources/ text files: the assemblies' folder.</summary>
+		internal static readonly string ResourcesRoot = AppContext.BaseDirectory;
 
 		public static void Print(string line) { Output.WriteLine(line); }
 
@@ -73,7 +73,7 @@ namespace UnityEngine
 		{
 			foreach (MonoBehaviour b in s_Behaviours.ToArray())
 			{
-				if (b.m_Live) Call(b, methodName, value, true);
+				if (b.m_Live) Call(b, methodName, value);
 			}
 		}
 
@@ -101,13 +101,13 @@ namespace UnityEngine
 					if (!b.m_Awoken && IsRunning(t.gameObject))
 					{
 						b.m_Awoken = true;
-						Call(b, "Awake", null, false);
+						Call(b, "Awake", null);
 					}
 					bool live = b.m_Awoken && !b.m_Destroyed && b.m_Enabled && IsRunning(t.gameObject);
 					if (live != b.m_Live)
 					{
 						b.m_Live = live;
-						Call(b, live ? "OnEnable" : "OnDisable", null, false);
+						Call(b, live ? "OnEnable" : "OnDisable", null);
 					}
 					if (!IsRunning(t.gameObject)) StopCoroutines(b);
 				}
@@ -125,19 +125,19 @@ namespace UnityEngine
 				if (b.m_Live && !b.m_Started)
 				{
 					b.m_Started = true;
-					IEnumerator routine = Call(b, "Start", null, false) as IEnumerator;
+					IEnumerator routine = Call(b, "Start", null) as IEnumerator;
 					if (routine != null) StartCoroutine(b, routine);
 				}
 			}
 			foreach (MonoBehaviour b in all)
 			{
-				if (b.m_Live && b.m_Started) Call(b, "Update", null, false);
+				if (b.m_Live && b.m_Started) Call(b, "Update", null);
 			}
 			ResumeCoroutines(false);
 			Physics.Step();
 			foreach (MonoBehaviour b in s_Behaviours.ToArray())
 			{
-				if (b.m_Live && b.m_Started) Call(b, "LateUpdate", null, false);
+				if (b.m_Live && b.m_Started) Call(b, "LateUpdate", null);
 			}
 			foreach (GameObject go in s_Objects.ToArray())
 			{
@@ -146,7 +146,7 @@ namespace UnityEngine
 			}
 			foreach (MonoBehaviour b in s_Behaviours.ToArray())
 			{
-				if (b.m_Live && b.m_Started) Call(b, "OnGUI", null, false);
+				if (b.m_Live && b.m_Started) Call(b, "OnGUI", null);
 			}
 			GUILayout.s_Click = null;
 			ResumeCoroutines(true);
@@ -241,7 +241,7 @@ namespace UnityEngine
 					if (b != null && !b.m_Destroyed && FindMethod(b.GetType(), methodName, value) != null)
 					{
 						received = true;
-						Call(b, methodName, value, true);
+						Call(b, methodName, value);
 					}
 				}
 			}
@@ -286,7 +286,7 @@ namespace UnityEngine
 		}
 
 		/// <summary>Calls a method found by name at any visibility, as Unity does; exceptions are logged.</summary>
-		internal static object Call(MonoBehaviour b, string name, object value, bool withValue)
+		internal static object Call(MonoBehaviour b, string name, object value)
 		{
 			MethodInfo m = FindMethod(b.GetType(), name, value);
 			if (m == null) return null;
@@ -379,8 +379,8 @@ namespace UnityEngine
 			MonoBehaviour b = c as MonoBehaviour;
 			if (b != null)
 			{
-				if (b.m_Live) { b.m_Live = false; Call(b, "OnDisable", null, false); }
-				if (b.m_Awoken) Call(b, "OnDestroy", null, false);
+				if (b.m_Live) { b.m_Live = false; Call(b, "OnDisable", null); }
+				if (b.m_Awoken) Call(b, "OnDestroy", null);
 				StopCoroutines(b);
 				s_Behaviours.Remove(b);
 			}
@@ -398,7 +398,7 @@ namespace UnityEngine
 			foreach (KeyValuePair<object, object> pair in map)
 			{
 				if (!(pair.Key is Component) || pair.Key is Transform) continue;
-				CopyFields(pair.Key, pair.Value, map, true);
+				CopyFields(pair.Key, pair.Value, map);
 				if (pair.Key is MonoBehaviour) ((Behaviour)pair.Value).m_Enabled = ((Behaviour)pair.Key).m_Enabled;
 			}
 			clone.transform.localPosition = src.transform.position;
@@ -440,7 +440,7 @@ namespace UnityEngine
 		/// <summary>Copies what Unity's serializer keeps: public or [SerializeField] fields, never
 		/// [NonSerialized], static or readonly ones; the engine's own components keep all their
 		/// non-[NonSerialized] state.</summary>
-		static void CopyFields(object src, object dst, Dictionary<object, object> map, bool component)
+		static void CopyFields(object src, object dst, Dictionary<object, object> map)
 		{
 			for (Type t = src.GetType(); t != null && t != typeof(Component) && t != typeof(MonoBehaviour) && t != typeof(object); t = t.BaseType)
 			{
@@ -490,7 +490,7 @@ namespace UnityEngine
 			if (type.IsDefined(typeof(SerializableAttribute), false) && !typeof(Delegate).IsAssignableFrom(type))
 			{
 				object copy = Activator.CreateInstance(type, true);
-				CopyFields(v, copy, map, false);
+				CopyFields(v, copy, map);
 				return copy;
 			}
 			return Skip;
