@@ -173,7 +173,8 @@ namespace Host
 			{
 				CharacterControl cc = gm.Player.GetComponent<CharacterControl>();
 				sb.Append("player: ").Append((int)cc.CurrentMeters).Append(" m, ").Append(cc.CurrentCoins).Append(" coins, ")
-					.Append(cc.IsAlive() ? (gm.IsPaused ? "paused" : "running") : "dead").Append('\n');
+					.Append(cc.IsAlive() ? (gm.IsPaused ? "paused" : "running") : "dead")
+					.Append(cc.IsInMagnetTime() ? ", magnet" : "").Append(gm.PlayerVarManager.AccelerVar.CurrentAccelerRate != 1 ? ", boost" : "").Append('\n');
 			}
 			sb.Append("saved coins: ").Append(gm.GetPlayerTotalCoin());
 			return sb.ToString();

@@ -1011,7 +1011,9 @@ public class CharacterControl : MonoBehaviour
 
     public void EatMagnet()
     {
-        m_MagnetTime = 5f;
+        // A bought magnet level gives its time; without one the magnet lasts 5 s.
+        int magnetTime = m_GameManager.GetPropTime(PropType.吸铁石);
+        m_MagnetTime = magnetTime > 0 ? magnetTime : 5f;
         MagnetEffect.enableEmission = true;
         m_GameManager.GameAudioManager.PlayHitPropSound();
     }
@@ -1023,8 +1025,8 @@ public class CharacterControl : MonoBehaviour
     {
         m_GameManager.PlayerVarManager.ProtectVar.LastProtectMeters = -1000;
         m_GameManager.PlayerVarManager.AccelerVar.LastAccelerMeters = CurrentMeters;
-        // The rocket length from GetPropTime is taken as a distance in meters, not as a time.
-        m_GameManager.PlayerVarManager.AccelerVar.AccelerMeters = m_GameManager.GetPropTime(PropType.火箭);
+        // The rocket's time in seconds becomes the meters counted in that time.
+        m_GameManager.PlayerVarManager.AccelerVar.AccelerMeters = m_GameManager.GetPropTime(PropType.火箭) * m_GameManager.PlayerVarManager.MoveSpeed;
         m_GameManager.SetCurrentPropType(PropType.火箭, true);
         m_CurrentPropType = PropType.火箭;
         m_GameManager.GameAudioManager.PlayHitPropSound();

@@ -39,6 +39,7 @@ public class GameAudioControler : MonoBehaviour {
 		if( PlayerPrefs.HasKey(GlobalVariables.BGAudioVolume) )
 		{
 			GUIMusic.audio.volume = PlayerPrefsX.GetFloatArray(GlobalVariables.BGAudioVolume)[0];
+			GameMusic.audio.volume = GUIMusic.audio.volume;
 
 		}
 		if( PlayerPrefs.HasKey(GlobalVariables.EffectAudioVolume) )
@@ -58,6 +59,10 @@ public class GameAudioControler : MonoBehaviour {
 			SplatAudio.volume = Value;
 			MonsterAudio.volume = Value;
 			Audio_Gun.volume = Value;
+		}
+		if( PlayerPrefs.HasKey(GlobalVariables.Sensitivity) )
+		{
+			GlobalVariables.SensitivityValue = PlayerPrefsX.GetFloatArray(GlobalVariables.Sensitivity)[0];
 		}
 	}
 	

@@ -82,6 +82,7 @@ public class GameSetting : MonoBehaviour {
         m_GameAudioManager.PublicAudio.audio.volume = value;
         m_GameAudioManager.SplatAudio.audio.volume = value;
         m_GameAudioManager.MonsterAudio.audio.volume = value;
+        m_GameAudioManager.Audio_Gun.audio.volume = value;
 		PlayerPrefsX.SetFloatArray(GlobalVariables.EffectAudioVolume, new float[] {value});
 	}
 	

@@ -16,6 +16,14 @@ public class PlayingShow : MonoBehaviour {
 	public GameObject AddCoinObject;
 	
 	/// <summary>
+	/// A screen opened on a resume or a revival shows the run's coins at once.
+	/// </summary>
+	void Start()
+	{
+		GoldLabel.text = GameManager.Instance.Player.GetComponent<CharacterControl>().CurrentCoins.ToString();
+	}
+	
+	/// <summary>
 	/// Counts 3-2-1 on CountLabel, then sends method to the object named objName.
 	/// </summary>
 	public void StartCount(string objName, string method)

@@ -38,7 +38,7 @@ public class PropManager : MonoBehaviour {
 	[SerializeField]
 	private MysteryBox m_MysteryBox;
 
-	void Start () {
+	void Awake () {
 		GamePropConfig = GetPropsConfig ("PropsConfig");
 		m_GameManager = Camera.mainCamera.GetComponent<GameManager>();
 	}
@@ -282,14 +282,11 @@ public class PropManager : MonoBehaviour {
 			if (PlayerPrefs.HasKey(PropKey[propIndex])) {
 				count = PlayerPrefsX.GetIntArray(PropKey[propIndex])[0]; 
 			}
-			// Each call uses up one counted prop: id 2 lasts 4 seconds and the others 20. The
-			// count is decremented even when it is already 0, so it can go negative, and it is
-			// only saved if the key already exists.
+			// Each call uses up one counted prop, if there is one: id 2 lasts 4 seconds and the
+			// others 20.
 			if(count >=1 ){
 				time = propIndex==2 ? 4 : 20;
-			}
-			count -= 1;
-			if (PlayerPrefs.HasKey(PropKey[propIndex])) {
+				count -= 1;
 				PlayerPrefsX.SetIntArray(PropKey[propIndex],new int[]{count});
 			}
 		}

@@ -159,8 +159,10 @@ public class PauseTests : HostTest
 		Run("wait 2");
 		Assert.Equal(metres, Player.CurrentMeters);
 
+		Player.CurrentCoins = 7;
 		shown = Run(Cam + "GameResume", "show");
 		Assert.Contains("Count: 3", shown);
+		Assert.Contains("Gold: 7", shown);
 		Assert.Equal(1f, Time.timeScale);
 		Assert.Contains("Count: 1", Run("wait 2.3", "show"));
 		Assert.Equal(metres, Player.CurrentMeters);

@@ -138,12 +138,13 @@ public class HazardTests : HostTest
 	public void MagnetAndBoxPickupsAndABoughtRocket()
 	{
 		Run("click \"Main Camera\" ShowShop", "wait 1", "click PropManager BuyProp 4", "click Shop_Group ShopBack", "wait 1");
+		PlayerPrefsX.SetIntArray("PropMagnet", new int[] { 2 });
 		StartRun();
 		Place("Items/Item_Citie", 0f, 8f);
 		Place("Items/Item_Baoxiang", 0f, 16f);
 		string said = Run("wait 1.5");
 		Assert.Equal(2, Count(said, "[audio] HitPropAudio: Prop"));
-		Assert.True(Player.IsInMagnetTime());
+		Assert.InRange(Field<float>(Player, "m_MagnetTime"), 6, 7);	// level 2: 7 s
 		Assert.Equal(1, Player.CollectBoxNum);
 		Assert.Null(GameObject.Find("Item_Citie(Clone)"));
 		Assert.Equal(1, Gm.GetPropCount(1));
@@ -152,9 +153,18 @@ public class HazardTests : HostTest
 		Assert.True(Icon.gameObject.active);
 		Assert.Equal("UI_Shop_Item_Jiasu", Icon.spriteName);
 		Assert.Equal(0, Gm.GetPropCount(1));
-		Run("wait 1.5");
-		Assert.Equal(1f, Gm.PlayerVarManager.AccelerVar.CurrentAccelerRate);
+		AccelerVar boost = Gm.PlayerVarManager.AccelerVar;
+		Assert.Equal(20 * 14, boost.AccelerMeters);	// 20 s at 14 m/s
+		Assert.True(Object.FindObjectOfType<FlickerManager>().IsCubesEnable);
+		Player.CurrentMeters = boost.LastAccelerMeters + boost.AccelerMeters - 49;
+		Run("wait 0.1");
+		Assert.Equal(1.5f, boost.CurrentAccelerRate);
+		Assert.False(Object.FindObjectOfType<FlickerManager>().IsCubesEnable);
+		Run("wait 4");
+		Assert.Equal(1f, boost.CurrentAccelerRate);
 		Assert.False(Icon.gameObject.active);
+		Run("click Player EatRocket");
+		Assert.Equal(0, Gm.GetPropCount(1));
 	}
 
 	[Fact]

@@ -27,8 +27,11 @@ public class SavedLaunchTests : HostTest
 		{
 			Assert.Contains("saved coins: 1000", Run("show"));
 			Gm.SetPlayerTotalCoin(1234);
+			PlayerPrefsX.SetIntArray("PropMagnet", new int[] { 2 });
 			Game = Host.Driver.StartGame(Prefs);
 			string shown = Run("show");
+			Assert.DoesNotContain("[exception]", Output.ToString());
+			Assert.Contains("磁铁7", Output.ToString());
 			Assert.Contains("screen: Start_Group", shown);
 			Assert.Contains("saved coins: 1234", shown);
 		}

@@ -38,6 +38,7 @@ public class ScreenTests : HostTest
 		Assert.Equal(0.3f, audio.GUIMusic.volume);
 		Assert.Equal(0.3f, audio.GameMusic.volume);
 		Assert.Equal(0.4f, audio.JumpAudio.volume);
+		Assert.Equal(0.4f, audio.Audio_Gun.volume);
 		Assert.Equal(1.3f, GlobalVariables.SensitivityValue, 4);
 
 		// A fresh start screen ignores the toggle for its first 3 frames.
@@ -70,8 +71,11 @@ public class ScreenTests : HostTest
 			Run("wait 0.2", Cam + "ShowSetting", "slide BGAudioSlider 0.3", "click Setting_Group BGAudioVomumeSetting",
 				"slide EffectAudioSlider 0.4", "click Setting_Group EffectAudioVomumeSetting",
 				"slide SensitivitySlider 0.8", "click Setting_Group SensitivitySetting");
+			GlobalVariables.SensitivityValue = 1;
 			Game = Driver.StartGame(file);
 			Assert.Equal(0.3f, Gm.GameAudioManager.GUIMusic.volume);
+			Assert.Equal(0.3f, Gm.GameAudioManager.GameMusic.volume);
+			Assert.Equal(1.3f, GlobalVariables.SensitivityValue, 4);
 			Assert.Equal(0.4f, Gm.GameAudioManager.JumpAudio.volume);
 			Run("wait 0.2", Cam + "ShowSetting");
 			GameSetting setting = GameObject.Find("Setting_Group").GetComponent<GameSetting>();

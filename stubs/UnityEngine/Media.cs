@@ -157,21 +157,20 @@ namespace UnityEngine
 		public AudioClip clip;
 		public float volume = 1f;
 		public float pitch = 1f;
-		public bool loop;
 		[NonSerialized] bool m_Playing;
 
 		public bool isPlaying { get { return m_Playing; } }
 		public void Play()
 		{
 			m_Playing = true;
-			Engine.Print("[audio] " + name + ": " + (clip == null ? "(no clip)" : clip.name));
+			PlayOneShot(clip);
 		}
 		public void Pause() { m_Playing = false; }
 		public void Stop() { m_Playing = false; }
-		public void PlayOneShot(AudioClip clip) { PlayOneShot(clip, 1f); }
-		public void PlayOneShot(AudioClip clip, float volumeScale)
+		/// <summary>Prints the sound, with the volume when it is not 1.</summary>
+		public void PlayOneShot(AudioClip clip)
 		{
-			Engine.Print("[audio] " + name + ": " + (clip == null ? "(no clip)" : clip.name));
+			Engine.Print("[audio] " + name + ": " + (clip == null ? "(no clip)" : clip.name) + (volume == 1f ? "" : ", volume " + volume));
 		}
 	}
 
