@@ -10,7 +10,7 @@ namespace Host
 	{
 		public const float FrameTime = 1f / 30f;
 		/// <summary>Billing callbacks: only the billing service may send them.</summary>
-		static readonly string[] Grants = { "ActiveGame", "BuyPlayerSuccess", "SaveMeByMoney", "BuyGilfOne", "BuyGilfTwo" };
+		static readonly string[] Grants = { "ActiveGame", "BuyPlayerSuccess", "SetWeaponFullLevle", "SaveMeByMoney", "BuyGilfOne", "BuyGilfTwo" };
 
 		public static Driver StartGame(string prefsFile)
 		{

@@ -353,7 +353,7 @@ public class WeaponAndPlayer : MonoBehaviour
 	{
 		Debug.Log("SetWeaponFullLevle:" + m_CurrentWeaponID);
 		// Reloads the config so the caps are right even if ShowWeaponProperty has not run for this
-		// weapon. No coins are charged here.
+		// weapon. No coins are charged here: this is the billing service's grant.
 		m_WeaponConfig = m_GameManager.GetWeaponsConfig("WeaponConfig"+m_CurrentWeaponID);
 		//各级的数据
 		Debug.Log(m_WeaponConfig[0].Level);

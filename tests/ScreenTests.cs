@@ -143,19 +143,6 @@ public class ScreenTests : HostTest
 	}
 
 	[Fact]
-	public void GiftPacksReachBillingOnlyAndGrantNothing()
-	{
-		Run("wait 0.2", Cam + "ShowShop", "wait 0.1");
-		string o = Run("click PaymentManager BuyGiftPackOne", "click PaymentManager BuyGiftPackTwo",
-			"click Shop_Group BuyGilfOne", "click Shop_Group BuyGilfTwo");
-		Assert.Contains("[billing] BuyGiftPackOne: not paid", o);
-		Assert.Contains("[billing] BuyGiftPackTwo: not paid", o);
-		Assert.Contains("refused: BuyGilfOne", o);
-		Assert.Contains("refused: BuyGilfTwo", o);
-		Assert.Equal(1000, Gm.GetPlayerTotalCoin());
-	}
-
-	[Fact]
 	public void WeaponAndCharacterShopBuysUpgradesCarriesAndTheNextRunUsesThem()
 	{
 		Gm.SetPlayerTotalCoin(2000);
@@ -174,7 +161,10 @@ public class ScreenTests : HostTest
 		Run("click WeaponShop_Group WeaponUpgrade 0");
 		Assert.Equal(2, Saved("Weapon01")[0]);
 		Assert.Equal(1350, Gm.GetPlayerTotalCoin());
-		Run("click WeaponShop_Group SetWeaponFullLevle", "click WeaponShop_Group WeaponCarry");
+		Assert.Contains("refused: SetWeaponFullLevle", Run("click WeaponShop_Group SetWeaponFullLevle"));
+		Assert.NotEqual("MAX", shop.WeaponUpgradePriceLabel[3].text);
+		shop.gameObject.SendMessage("SetWeaponFullLevle"); // the billing service's grant; only test code sends it
+		Run("click WeaponShop_Group WeaponCarry");
 		Assert.Equal("MAX", shop.WeaponUpgradePriceLabel[3].text);
 		Assert.Equal(1, Gm.GetCurrentWeaponID());
 

@@ -8,13 +8,18 @@ public class PaymentManager : MonoBehaviour
 
 	void BuyManPlayer() { NotPaid("BuyManPlayer"); }
 
-	// Requests the scene's gift-pack and activation buttons send here (their grants are BuyGilfOne,
-	// BuyGilfTwo and ActiveGame, which this stand-in never sends).
+	// Requests the scene's gift-pack, activation, full-level and save-me pay buttons send here (their
+	// grants are BuyGilfOne, BuyGilfTwo, ActiveGame, SetWeaponFullLevle and SaveMeByMoney, which this
+	// stand-in never sends).
 	void BuyGiftPackOne() { NotPaid("BuyGiftPackOne"); }
 
 	void BuyGiftPackTwo() { NotPaid("BuyGiftPackTwo"); }
 
 	void BuyActiveGame() { NotPaid("BuyActiveGame"); }
+
+	void BuyWeaponFullLevel() { NotPaid("BuyWeaponFullLevel"); }
+
+	void BuySaveMe() { NotPaid("BuySaveMe"); }
 
 	void NotPaid(string purchase)
 	{
