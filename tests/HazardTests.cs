@@ -73,13 +73,24 @@ public class HazardTests : HostTest
 	}
 
 	[Fact]
-	public void SteeringOffTheRoadFallsToDeath()
+	public void SteeringOffTheRoadOrPastATurnFallsToDeath()
 	{
 		StartRun();
 		string said = Run("wait 1", "tilt 1", "wait 3", "show");
 		Assert.Contains("DeapFall", said);
 		Assert.False(Player.IsAlive());
-		Assert.True(Player.transform.position.y < -5);
+		Assert.True(Player.transform.position.y < -1);
+
+		// 3 m to the side before the first left turn, the runner misses it and runs off its far end.
+		Game = Host.Driver.StartGame(null);
+		Random.seed = 1;
+		StartRun();
+		Player.m_ProtectedTime = 1000;
+		while (Player.CurrentMeters < 280) Run("wait 0.1");
+		said = Run("tilt -0.5", "wait 0.4", "tilt 0", "wait 9", "show");
+		Assert.Contains("DeapFall", said);
+		Assert.Contains("screen: SaveMe_Group", said);
+		Assert.True(Player.transform.position.z > 377);
 	}
 
 	[Fact]

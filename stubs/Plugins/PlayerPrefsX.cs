@@ -37,5 +37,4 @@ public static class PlayerPrefsX
 	public static bool SetBoolArray(string key, bool[] boolArray) { return Set(key, boolArray); }
 	public static bool[] GetBoolArray(string key) { return Get<bool>(key); }
 	public static bool SetStringArray(string key, string[] stringArray) { return Set(key, stringArray); }
-	public static string[] GetStringArray(string key) { return Get<string>(key); }
 }

@@ -21,7 +21,6 @@ namespace UnityEngine
 		public float length = 1f;
 		public WrapMode wrapMode;
 		internal readonly List<AnimationEvent> m_Events = new List<AnimationEvent>();
-		public AnimationClip() { }
 		public AnimationClip(string name, float length) { this.name = name; this.length = length; }
 		public void AddEvent(AnimationEvent evt) { m_Events.Add(evt); }
 	}
@@ -41,7 +40,6 @@ namespace UnityEngine
 		public AnimationClip clip;
 		public AnimationClip[] clips = new AnimationClip[0];
 		public WrapMode wrapMode;
-		public bool playAutomatically = true;
 		[NonSerialized] Dictionary<string, AnimationState> m_States;
 
 		Dictionary<string, AnimationState> States
@@ -82,10 +80,6 @@ namespace UnityEngine
 			return s == null ? null : s.m_Clip;
 		}
 
-		public bool isPlaying
-		{
-			get { foreach (AnimationState s in States.Values) if (s.m_Enabled) return true; return false; }
-		}
 		public bool IsPlaying(string name) { AnimationState s = this[name]; return s != null && s.m_Enabled; }
 
 		public bool Play()
@@ -148,7 +142,6 @@ namespace UnityEngine
 
 	public sealed class AudioClip : Object
 	{
-		public AudioClip() { }
 		public AudioClip(string name) { this.name = name; }
 	}
 
@@ -176,7 +169,6 @@ namespace UnityEngine
 
 	public sealed class Material : Object
 	{
-		public Material() { }
 		public Material(string name) { this.name = name; }
 	}
 

@@ -35,7 +35,6 @@ namespace UnityEngine
 		public int layer;
 		public readonly Transform transform;
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -140,7 +139,6 @@ namespace UnityEngine
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 		public Camera camera { get { return GetComponent<Camera>(); } }
 		public Collider collider { get { return GetComponent<Collider>(); } }
-
 	}
 
 	public class Behaviour : Component

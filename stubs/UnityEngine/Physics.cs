@@ -6,13 +6,12 @@ using System.Collections.Generic;
 namespace UnityEngine
 {
 	[Flags]
-	public enum CollisionFlags { None = 0, Sides = 1, Above = 2, Below = 4, CollidedSides = 1, CollidedAbove = 2, CollidedBelow = 4 }
+	public enum CollisionFlags { None = 0, CollidedBelow = 4 }
 
 	public struct RaycastHit
 	{
 		public Collider collider;
 		public float distance;
-		public Vector3 point;
 		public Transform transform { get { return collider == null ? null : collider.transform; } }
 	}
 
@@ -205,7 +204,6 @@ namespace UnityEngine
 				RaycastHit h = new RaycastHit();
 				h.collider = c;
 				h.distance = tmin;
-				h.point = origin + dir * tmin;
 				hits.Add(h);
 			}
 			hits.Sort((a, b) => a.distance.CompareTo(b.distance));

@@ -12,17 +12,13 @@ namespace UnityEngine
 	{
 		public static float time { get; private set; }
 		public static float deltaTime { get; private set; }
-		public static float realtimeSinceStartup { get; private set; }
-		public static int frameCount { get; private set; }
 		public static float timeScale = 1f;
 
-		internal static void Reset() { time = deltaTime = realtimeSinceStartup = 0; frameCount = 0; timeScale = 1f; }
+		internal static void Reset() { time = deltaTime = 0; timeScale = 1f; }
 		internal static void Advance(float seconds)
 		{
-			realtimeSinceStartup += seconds;
 			deltaTime = seconds * timeScale;
 			time += deltaTime;
-			frameCount++;
 		}
 	}
 
