@@ -540,7 +540,7 @@ namespace Host
 			road.CanTurnDirection = exit == RoadDirection.Left ? AllowTurnDirection.Left : exit == RoadDirection.Right ? AllowTurnDirection.Right
 				: exit == RoadDirection.LeftAndRight ? AllowTurnDirection.Both : AllowTurnDirection.None;
 			Box(Obj("Floor", go.transform), new Vector3(0, -0.5f, 0), new Vector3(turn ? size : 20, 1, size), false);
-			// From 2 m under the road down: a runner off any edge, at any speed, meets it within 20 m.
+			// From 2 m under the road down: a runner off any edge, running or boosted, meets it within 20 m.
 			Trigger<DeepFall>(go, "DeepFall", new Vector3(0, -7, 0), new Vector3(size + 40, 10, size + 40));
 			road.RelivePointTransform = Obj("RelivePoint", go.transform, new Vector3(0, 0, -half + 5)).transform;
 			road.StartRoadPoints = new Transform[] { Obj("StartPoint0", go.transform, new Vector3(0, 0, -half)).transform, Obj("StartPoint1", go.transform, new Vector3(0, 0, -half + 10)).transform };
