@@ -56,9 +56,11 @@ public class Coin : MonoBehaviour
     {
         m_Mytransform.transform.localPosition = m_OldLocalPostion;
         // Integer Range gives a yaw of 0 to 179, so reused coins do not spin in step. Clearing
-        // m_IsEat lets the coin be collected again.
+        // m_IsEat lets the coin be collected again; clearing m_IsNeedMove keeps it in its slot
+        // until the magnet is near it again.
         m_Mytransform.transform.localEulerAngles = new Vector3(0, Random.Range(0, 180), 0);
         m_IsEat = false;
+        m_IsNeedMove = false;
     }
 	
 	// Update is called once per frame

@@ -400,9 +400,9 @@ public class GameManager : MonoBehaviour {
 		}	
 		
 		
-		// m_SaveTimes was already increased when the offer was shown, so the first revival costs
-		// 300 and every later one 3000, whatever ReAliveCoins shows.
-		int costCoins=m_SaveTimes==1?300:3000;
+		// m_SaveTimes was already increased when the offer was shown, so the price shown is the
+		// one before it.
+		int costCoins=ReAliveCoins[m_SaveTimes-1];
 		if(playerCoins>=costCoins)
 		{
 			playerCoins-=costCoins;

@@ -54,8 +54,6 @@ public class Road : MonoBehaviour {
 	
 	public void CreateObjects()
 	{
-		// A split branch is parked without DestroyObjects, so what it still holds goes first.
-		DestroyObjects();
 		foreach(CreateBarrier cb in m_CreateBarriers)
 		{
 			KeepObject(cb.CreateObject(BarrierPb));

@@ -92,6 +92,7 @@ public class RoadManager : MonoBehaviour {
 				}
 
 				road.transform.position = new Vector3 (0, 2000, 0);
+				road.GetComponent<Road> ().DestroyObjects ();
 				road.GetComponent<RoadSetting> ().IsUsing = false;
 				road.GetComponent<RoadSetting> ().IsLoadedRoad = false;
 				RoadObjectList.Remove(road.gameObject);
@@ -232,7 +233,7 @@ public class RoadManager : MonoBehaviour {
 			RoadObjectList [0].transform.position = new Vector3 (0, 2000, 0);
 			RoadObjectList [0].GetComponent<Road> ().DestroyObjects ();
 			RoadObjectList [0].GetComponent<RoadSetting> ().IsUsing = false;
-			road.GetComponent<RoadSetting> ().IsLoadedRoad = false;
+			RoadObjectList [0].GetComponent<RoadSetting> ().IsLoadedRoad = false;
 			RoadObjectList.RemoveAt (0);
 
 		}

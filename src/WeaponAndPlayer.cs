@@ -90,8 +90,8 @@ public class WeaponAndPlayer : MonoBehaviour
 	}
 	void OnEnable()
 	{
-		ShowPlayers();
 		m_CurrentPlayerSelectID = m_GameManager.GetCurrentPlayerID();
+		ShowPlayers();
 		StartCoroutine(IEShowSmallPlayers());
 	}
 	void OnDisable()

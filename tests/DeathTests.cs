@@ -24,10 +24,11 @@ public class DeathTests : HostTest
 	[Fact]
 	public void DeathOffersRevivalForCoinsThenResultAndRunAgain()
 	{
-		Assert.Contains("SavePrice: 300", RunAndFall());
+		Gm.ReAliveCoins = new int[] { 250, 2500, 3000 };
+		Assert.Contains("SavePrice: 250", RunAndFall());
 		string shown = Run(Cam + "SaveMeAction", "show");
 		Assert.Contains("Count: 3", shown);
-		Assert.Equal(700, Gm.GetPlayerTotalCoin());
+		Assert.Equal(750, Gm.GetPlayerTotalCoin());
 		Assert.False(Player.IsAlive());
 		Assert.Contains("Count: 1", Run("wait 2.3", "show"));
 		Run("wait 0.8");
@@ -36,7 +37,7 @@ public class DeathTests : HostTest
 		Run("wait 1");
 		Assert.True(Player.CurrentMeters > metres);
 
-		Assert.Contains("SavePrice: 3000", Fall());
+		Assert.Contains("SavePrice: 2500", Fall());
 		shown = Run("click SaveMe_Group CancelSave", "show");
 		Assert.Contains("screen: Result_Group", shown);
 		Assert.Contains("Distance: " + (int)Player.CurrentMeters + "M", shown);

@@ -58,10 +58,14 @@ public class RunTests : HostTest
 		Assert.Equal("", Gm.GamePlayingShowGUI.MileageLabel.text);
 		RunTo(1001);
 		Assert.Equal("1000M", Gm.GamePlayingShowGUI.MileageLabel.text);
+		RoadSetting right = Piece("Land_Street_88", -296, 685);
+		Assert.Contains(right.GetComponentsInChildren<CreateCoins>(), c => c.CoinGroupParent.active);
 		RunTo(1100);
-		// The split at z 685: the centred player took the left branch; the right one is parked.
+		// The split at z 685: the centred player took the left branch; the right one is parked
+		// with what was spawned on it.
 		Assert.Equal(-1, Player.transform.forward.x, 2);
 		Assert.Null(Piece("Land_Street_88", -296, 685));
+		Assert.All(right.GetComponentsInChildren<CreateCoins>(), c => Assert.False(c.CoinGroupParent.active));
 		Assert.NotNull(Piece("Land_Tunnel_88", -560, 685));
 		RunTo(1400);
 		Assert.True(Player.IsAlive());
@@ -169,12 +173,20 @@ public class RunTests : HostTest
 		Place("Items/Item_Qiandai", 4);
 		Run("wait 0.5");
 		Assert.Equal(2, Player.CurrentCoins);
-		RunTo(215);
+		RunTo(180);
 		Place("Items/Item_Citie", 4);
 		Run("wait 0.5", "tilt -0.5", "wait 0.5", "tilt 0");
 		Assert.True(Player.IsInMagnetTime());
 		Assert.InRange(Player.transform.position.x, 3, 4.5f);
-		RunTo(280);
+		RunTo(240);
 		Assert.Equal(2 + 11, Player.CurrentCoins);
+		// The pulled group reused while the magnet lasts: its coins wait in their slots, far behind.
+		CreateCoins pulled = Piece("Land_Tunnel_88", 0, 245).GetComponentsInChildren<CreateCoins>()[0];
+		do pulled.CreateObject(); while (!pulled.CoinGroupParent.active);
+		Transform coin = pulled.CoinGroupParent.GetComponentsInChildren<Coin>()[0].transform;
+		Vector3 slot = coin.position;
+		Run("wait 0.1");
+		Assert.True(Player.IsInMagnetTime());
+		Assert.Equal(0, (slot - coin.position).magnitude, 2);
 	}
 }
